@@ -2,8 +2,10 @@ namespace SampleStatusServerLib
 {
     using System;
     using System.Collections;
+    using System.Collections.Generic;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
+    using System.Runtime.InteropServices.ComTypes;
     using System.Runtime.InteropServices.CustomMarshalers;
 
     /// <summary>
@@ -21,6 +23,11 @@ namespace SampleStatusServerLib
         B_VALIDATING = 2,
         B_WAITING = 4,
         B_WAITING_VALIDATION = 1
+    }
+
+    [ComImport, Guid("06E044F2-2A96-11D5-8AB6-00C04F1961F5"), CoClass(typeof(BatchInfoClass))]
+    public interface BatchInfo : IBatchInfo
+    {
     }
 
     /// <summary>
@@ -195,6 +202,11 @@ namespace SampleStatusServerLib
         QS_WARMING_UP = 5
     }
 
+    [ComImport, Guid("06E04504-2A96-11D5-8AB6-00C04F1961F5"), CoClass(typeof(QueueSnapshotClass))]
+    public interface QueueSnapshot : IQueueSnapshot
+    {
+    }
+
     [ComImport, ClassInterface(ClassInterfaceType.None), Guid("06E04505-2A96-11D5-8AB6-00C04F1961F5"), TypeLibType((short) 2)]
     public class QueueSnapshotClass : IQueueSnapshot, QueueSnapshot, IEnumerable
     {
@@ -226,6 +238,20 @@ namespace SampleStatusServerLib
     }
 
     /// <summary>
+    /// Only passed to AddSampleInfo, so no member is declared; this interface id is not the type
+    /// library's own but one taken beside IBatchInfo's.
+    /// </summary>
+    [ComImport, Guid("06E044F0-2A96-11D5-8AB6-00C04F1961F5"), TypeLibType((short) 0x1040)]
+    public interface SampleInfo
+    {
+    }
+
+    [ComImport, Guid("1A8F317D-291E-11D5-8AB4-00C04F1961F5"), CoClass(typeof(SampleStatusSvrClass))]
+    public interface SampleStatusSvr : ISampleStatusSvr, _ISampleStatusSvrEvents_Event
+    {
+    }
+
+    /// <summary>
     /// The event source interface is named by its full type name with a double-NUL terminator, the
     /// list format ComSourceInterfaces expects; the delegate types below are what the generated
     /// event members use to sink the dispatch events.
@@ -252,6 +278,32 @@ namespace SampleStatusServerLib
         public virtual extern void SubscribeToQSD();
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void UnsubscribeFromQSD();
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _ISampleStatusSvrEvents_BatchStartTimeUpdateEventHandler BatchStartTimeUpdate;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _ISampleStatusSvrEvents_SampleDurationUpdateEventHandler SampleDurationUpdate;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _ISampleStatusSvrEvents_ChangeStatusUpdateEventHandler ChangeStatusUpdate;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _ISampleStatusSvrEvents_DeleteBatchUpdateEventHandler DeleteBatchUpdate;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _ISampleStatusSvrEvents_DeleteSampleUpdateEventHandler DeleteSampleUpdate;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _ISampleStatusSvrEvents_InsertBatchUpdateEventHandler InsertBatchUpdate;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _ISampleStatusSvrEvents_ManualSyncUpdateEventHandler ManualSyncUpdate;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _ISampleStatusSvrEvents_MoveBatchUpdateEventHandler MoveBatchUpdate;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _ISampleStatusSvrEvents_QServerStateUpdateEventHandler QServerStateUpdate;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _ISampleStatusSvrEvents_QueueSnapshotUpdateEventHandler QueueSnapshotUpdate;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _ISampleStatusSvrEvents_SampleStartTimeUpdateEventHandler SampleStartTimeUpdate;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _ISampleStatusSvrEvents_StartTimeCountUpdateEventHandler StartTimeCountUpdate;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _ISampleStatusSvrEvents_MSAcquisitionStatusUpdateEventHandler MSAcquisitionStatusUpdate;
     }
 
     /// <summary>
@@ -307,6 +359,118 @@ namespace SampleStatusServerLib
 
     [ComVisible(false)]
     public delegate void _ISampleStatusSvrEvents_DeleteSampleUpdateEventHandler([MarshalAs(UnmanagedType.IDispatch)] object pdispDeleteSample);
+
+    [ComEventInterface(typeof(_ISampleStatusSvrEvents), typeof(_ISampleStatusSvrEvents_EventProvider)), ComVisible(false)]
+    public interface _ISampleStatusSvrEvents_Event
+    {
+        event _ISampleStatusSvrEvents_BatchStartTimeUpdateEventHandler BatchStartTimeUpdate;
+        event _ISampleStatusSvrEvents_SampleDurationUpdateEventHandler SampleDurationUpdate;
+        event _ISampleStatusSvrEvents_ChangeStatusUpdateEventHandler ChangeStatusUpdate;
+        event _ISampleStatusSvrEvents_DeleteBatchUpdateEventHandler DeleteBatchUpdate;
+        event _ISampleStatusSvrEvents_DeleteSampleUpdateEventHandler DeleteSampleUpdate;
+        event _ISampleStatusSvrEvents_InsertBatchUpdateEventHandler InsertBatchUpdate;
+        event _ISampleStatusSvrEvents_ManualSyncUpdateEventHandler ManualSyncUpdate;
+        event _ISampleStatusSvrEvents_MoveBatchUpdateEventHandler MoveBatchUpdate;
+        event _ISampleStatusSvrEvents_QServerStateUpdateEventHandler QServerStateUpdate;
+        event _ISampleStatusSvrEvents_QueueSnapshotUpdateEventHandler QueueSnapshotUpdate;
+        event _ISampleStatusSvrEvents_SampleStartTimeUpdateEventHandler SampleStartTimeUpdate;
+        event _ISampleStatusSvrEvents_StartTimeCountUpdateEventHandler StartTimeCountUpdate;
+        event _ISampleStatusSvrEvents_MSAcquisitionStatusUpdateEventHandler MSAcquisitionStatusUpdate;
+    }
+
+    /// <summary>
+    /// Created by the runtime with the coclass object when a handler is first added to one of its
+    /// events; it is also the sink it advises on the server's connection point, and keeps the
+    /// handlers of each event under that event's DispId.
+    /// </summary>
+    [ClassInterface(ClassInterfaceType.None)]
+    internal sealed class _ISampleStatusSvrEvents_EventProvider : _ISampleStatusSvrEvents_Event, _ISampleStatusSvrEvents, IDisposable
+    {
+        private readonly IConnectionPointContainer container;
+        private readonly Dictionary<int, Delegate> handlers = new Dictionary<int, Delegate>();
+        private IConnectionPoint point;
+        private int cookie;
+
+        public _ISampleStatusSvrEvents_EventProvider(object source)
+        {
+            container = (IConnectionPointContainer) source;
+        }
+
+        private void Add(int dispId, Delegate handler)
+        {
+            lock (handlers)
+            {
+                if (point == null)
+                {
+                    Guid iid = typeof(_ISampleStatusSvrEvents).GUID;
+                    container.FindConnectionPoint(ref iid, out point);
+                    point.Advise(this, out cookie);
+                }
+                handlers.TryGetValue(dispId, out Delegate kept);
+                handlers[dispId] = Delegate.Combine(kept, handler);
+            }
+        }
+
+        private void Remove(int dispId, Delegate handler)
+        {
+            lock (handlers)
+            {
+                if (handlers.TryGetValue(dispId, out Delegate kept))
+                {
+                    handlers[dispId] = Delegate.Remove(kept, handler);
+                }
+            }
+        }
+
+        private T Get<T>(int dispId) where T : class
+        {
+            lock (handlers)
+            {
+                handlers.TryGetValue(dispId, out Delegate kept);
+                return kept as T;
+            }
+        }
+
+        public void Dispose()
+        {
+            lock (handlers)
+            {
+                if (point != null)
+                {
+                    point.Unadvise(cookie);
+                    point = null;
+                }
+            }
+        }
+
+        event _ISampleStatusSvrEvents_BatchStartTimeUpdateEventHandler _ISampleStatusSvrEvents_Event.BatchStartTimeUpdate { add => Add(1, value); remove => Remove(1, value); }
+        event _ISampleStatusSvrEvents_SampleDurationUpdateEventHandler _ISampleStatusSvrEvents_Event.SampleDurationUpdate { add => Add(2, value); remove => Remove(2, value); }
+        event _ISampleStatusSvrEvents_ChangeStatusUpdateEventHandler _ISampleStatusSvrEvents_Event.ChangeStatusUpdate { add => Add(3, value); remove => Remove(3, value); }
+        event _ISampleStatusSvrEvents_DeleteBatchUpdateEventHandler _ISampleStatusSvrEvents_Event.DeleteBatchUpdate { add => Add(4, value); remove => Remove(4, value); }
+        event _ISampleStatusSvrEvents_DeleteSampleUpdateEventHandler _ISampleStatusSvrEvents_Event.DeleteSampleUpdate { add => Add(5, value); remove => Remove(5, value); }
+        event _ISampleStatusSvrEvents_InsertBatchUpdateEventHandler _ISampleStatusSvrEvents_Event.InsertBatchUpdate { add => Add(6, value); remove => Remove(6, value); }
+        event _ISampleStatusSvrEvents_ManualSyncUpdateEventHandler _ISampleStatusSvrEvents_Event.ManualSyncUpdate { add => Add(7, value); remove => Remove(7, value); }
+        event _ISampleStatusSvrEvents_MoveBatchUpdateEventHandler _ISampleStatusSvrEvents_Event.MoveBatchUpdate { add => Add(8, value); remove => Remove(8, value); }
+        event _ISampleStatusSvrEvents_QServerStateUpdateEventHandler _ISampleStatusSvrEvents_Event.QServerStateUpdate { add => Add(9, value); remove => Remove(9, value); }
+        event _ISampleStatusSvrEvents_QueueSnapshotUpdateEventHandler _ISampleStatusSvrEvents_Event.QueueSnapshotUpdate { add => Add(10, value); remove => Remove(10, value); }
+        event _ISampleStatusSvrEvents_SampleStartTimeUpdateEventHandler _ISampleStatusSvrEvents_Event.SampleStartTimeUpdate { add => Add(11, value); remove => Remove(11, value); }
+        event _ISampleStatusSvrEvents_StartTimeCountUpdateEventHandler _ISampleStatusSvrEvents_Event.StartTimeCountUpdate { add => Add(12, value); remove => Remove(12, value); }
+        event _ISampleStatusSvrEvents_MSAcquisitionStatusUpdateEventHandler _ISampleStatusSvrEvents_Event.MSAcquisitionStatusUpdate { add => Add(13, value); remove => Remove(13, value); }
+
+        void _ISampleStatusSvrEvents.BatchStartTimeUpdate(object pdispBatchStartTime) => Get<_ISampleStatusSvrEvents_BatchStartTimeUpdateEventHandler>(1)?.Invoke(pdispBatchStartTime);
+        void _ISampleStatusSvrEvents.SampleDurationUpdate(object pdispSampleDuration) => Get<_ISampleStatusSvrEvents_SampleDurationUpdateEventHandler>(2)?.Invoke(pdispSampleDuration);
+        void _ISampleStatusSvrEvents.ChangeStatusUpdate(object pdispChangeStatus) => Get<_ISampleStatusSvrEvents_ChangeStatusUpdateEventHandler>(3)?.Invoke(pdispChangeStatus);
+        void _ISampleStatusSvrEvents.DeleteBatchUpdate(object pdispDeleteBatch) => Get<_ISampleStatusSvrEvents_DeleteBatchUpdateEventHandler>(4)?.Invoke(pdispDeleteBatch);
+        void _ISampleStatusSvrEvents.DeleteSampleUpdate(object pdispDeleteSample) => Get<_ISampleStatusSvrEvents_DeleteSampleUpdateEventHandler>(5)?.Invoke(pdispDeleteSample);
+        void _ISampleStatusSvrEvents.InsertBatchUpdate(object pdispInsertBatch) => Get<_ISampleStatusSvrEvents_InsertBatchUpdateEventHandler>(6)?.Invoke(pdispInsertBatch);
+        void _ISampleStatusSvrEvents.ManualSyncUpdate(object pdispManualSync) => Get<_ISampleStatusSvrEvents_ManualSyncUpdateEventHandler>(7)?.Invoke(pdispManualSync);
+        void _ISampleStatusSvrEvents.MoveBatchUpdate(object pdispMoveBatch) => Get<_ISampleStatusSvrEvents_MoveBatchUpdateEventHandler>(8)?.Invoke(pdispMoveBatch);
+        void _ISampleStatusSvrEvents.QServerStateUpdate(object pdispQServerState) => Get<_ISampleStatusSvrEvents_QServerStateUpdateEventHandler>(9)?.Invoke(pdispQServerState);
+        void _ISampleStatusSvrEvents.QueueSnapshotUpdate(object pdispQueueSnapshot) => Get<_ISampleStatusSvrEvents_QueueSnapshotUpdateEventHandler>(10)?.Invoke(pdispQueueSnapshot);
+        void _ISampleStatusSvrEvents.SampleStartTimeUpdate(object pdispSampleStartTime) => Get<_ISampleStatusSvrEvents_SampleStartTimeUpdateEventHandler>(11)?.Invoke(pdispSampleStartTime);
+        void _ISampleStatusSvrEvents.StartTimeCountUpdate(object pdispStartTimeCount) => Get<_ISampleStatusSvrEvents_StartTimeCountUpdateEventHandler>(12)?.Invoke(pdispStartTimeCount);
+        void _ISampleStatusSvrEvents.MSAcquisitionStatusUpdate(object pdispMSAcquisitionStatus) => Get<_ISampleStatusSvrEvents_MSAcquisitionStatusUpdateEventHandler>(13)?.Invoke(pdispMSAcquisitionStatus);
+    }
 
     [ComVisible(false)]
     public delegate void _ISampleStatusSvrEvents_InsertBatchUpdateEventHandler([MarshalAs(UnmanagedType.IDispatch)] object pdispInsertBatch);
