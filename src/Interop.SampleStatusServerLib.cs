@@ -443,33 +443,33 @@ namespace SampleStatusServerLib
             }
         }
 
-        event _ISampleStatusSvrEvents_BatchStartTimeUpdateEventHandler _ISampleStatusSvrEvents_Event.BatchStartTimeUpdate { add => Add(1, value); remove => Remove(1, value); }
-        event _ISampleStatusSvrEvents_SampleDurationUpdateEventHandler _ISampleStatusSvrEvents_Event.SampleDurationUpdate { add => Add(2, value); remove => Remove(2, value); }
-        event _ISampleStatusSvrEvents_ChangeStatusUpdateEventHandler _ISampleStatusSvrEvents_Event.ChangeStatusUpdate { add => Add(3, value); remove => Remove(3, value); }
-        event _ISampleStatusSvrEvents_DeleteBatchUpdateEventHandler _ISampleStatusSvrEvents_Event.DeleteBatchUpdate { add => Add(4, value); remove => Remove(4, value); }
-        event _ISampleStatusSvrEvents_DeleteSampleUpdateEventHandler _ISampleStatusSvrEvents_Event.DeleteSampleUpdate { add => Add(5, value); remove => Remove(5, value); }
-        event _ISampleStatusSvrEvents_InsertBatchUpdateEventHandler _ISampleStatusSvrEvents_Event.InsertBatchUpdate { add => Add(6, value); remove => Remove(6, value); }
-        event _ISampleStatusSvrEvents_ManualSyncUpdateEventHandler _ISampleStatusSvrEvents_Event.ManualSyncUpdate { add => Add(7, value); remove => Remove(7, value); }
-        event _ISampleStatusSvrEvents_MoveBatchUpdateEventHandler _ISampleStatusSvrEvents_Event.MoveBatchUpdate { add => Add(8, value); remove => Remove(8, value); }
-        event _ISampleStatusSvrEvents_QServerStateUpdateEventHandler _ISampleStatusSvrEvents_Event.QServerStateUpdate { add => Add(9, value); remove => Remove(9, value); }
-        event _ISampleStatusSvrEvents_QueueSnapshotUpdateEventHandler _ISampleStatusSvrEvents_Event.QueueSnapshotUpdate { add => Add(10, value); remove => Remove(10, value); }
-        event _ISampleStatusSvrEvents_SampleStartTimeUpdateEventHandler _ISampleStatusSvrEvents_Event.SampleStartTimeUpdate { add => Add(11, value); remove => Remove(11, value); }
-        event _ISampleStatusSvrEvents_StartTimeCountUpdateEventHandler _ISampleStatusSvrEvents_Event.StartTimeCountUpdate { add => Add(12, value); remove => Remove(12, value); }
-        event _ISampleStatusSvrEvents_MSAcquisitionStatusUpdateEventHandler _ISampleStatusSvrEvents_Event.MSAcquisitionStatusUpdate { add => Add(13, value); remove => Remove(13, value); }
+        public event _ISampleStatusSvrEvents_BatchStartTimeUpdateEventHandler BatchStartTimeUpdate { add => Add(1, value); remove => Remove(1, value); }
+        public event _ISampleStatusSvrEvents_SampleDurationUpdateEventHandler SampleDurationUpdate { add => Add(2, value); remove => Remove(2, value); }
+        public event _ISampleStatusSvrEvents_ChangeStatusUpdateEventHandler ChangeStatusUpdate { add => Add(3, value); remove => Remove(3, value); }
+        public event _ISampleStatusSvrEvents_DeleteBatchUpdateEventHandler DeleteBatchUpdate { add => Add(4, value); remove => Remove(4, value); }
+        public event _ISampleStatusSvrEvents_DeleteSampleUpdateEventHandler DeleteSampleUpdate { add => Add(5, value); remove => Remove(5, value); }
+        public event _ISampleStatusSvrEvents_InsertBatchUpdateEventHandler InsertBatchUpdate { add => Add(6, value); remove => Remove(6, value); }
+        public event _ISampleStatusSvrEvents_ManualSyncUpdateEventHandler ManualSyncUpdate { add => Add(7, value); remove => Remove(7, value); }
+        public event _ISampleStatusSvrEvents_MoveBatchUpdateEventHandler MoveBatchUpdate { add => Add(8, value); remove => Remove(8, value); }
+        public event _ISampleStatusSvrEvents_QServerStateUpdateEventHandler QServerStateUpdate { add => Add(9, value); remove => Remove(9, value); }
+        public event _ISampleStatusSvrEvents_QueueSnapshotUpdateEventHandler QueueSnapshotUpdate { add => Add(10, value); remove => Remove(10, value); }
+        public event _ISampleStatusSvrEvents_SampleStartTimeUpdateEventHandler SampleStartTimeUpdate { add => Add(11, value); remove => Remove(11, value); }
+        public event _ISampleStatusSvrEvents_StartTimeCountUpdateEventHandler StartTimeCountUpdate { add => Add(12, value); remove => Remove(12, value); }
+        public event _ISampleStatusSvrEvents_MSAcquisitionStatusUpdateEventHandler MSAcquisitionStatusUpdate { add => Add(13, value); remove => Remove(13, value); }
 
-        void _ISampleStatusSvrEvents.BatchStartTimeUpdate(object pdispBatchStartTime) => Get<_ISampleStatusSvrEvents_BatchStartTimeUpdateEventHandler>(1)?.Invoke(pdispBatchStartTime);
-        void _ISampleStatusSvrEvents.SampleDurationUpdate(object pdispSampleDuration) => Get<_ISampleStatusSvrEvents_SampleDurationUpdateEventHandler>(2)?.Invoke(pdispSampleDuration);
-        void _ISampleStatusSvrEvents.ChangeStatusUpdate(object pdispChangeStatus) => Get<_ISampleStatusSvrEvents_ChangeStatusUpdateEventHandler>(3)?.Invoke(pdispChangeStatus);
-        void _ISampleStatusSvrEvents.DeleteBatchUpdate(object pdispDeleteBatch) => Get<_ISampleStatusSvrEvents_DeleteBatchUpdateEventHandler>(4)?.Invoke(pdispDeleteBatch);
-        void _ISampleStatusSvrEvents.DeleteSampleUpdate(object pdispDeleteSample) => Get<_ISampleStatusSvrEvents_DeleteSampleUpdateEventHandler>(5)?.Invoke(pdispDeleteSample);
-        void _ISampleStatusSvrEvents.InsertBatchUpdate(object pdispInsertBatch) => Get<_ISampleStatusSvrEvents_InsertBatchUpdateEventHandler>(6)?.Invoke(pdispInsertBatch);
-        void _ISampleStatusSvrEvents.ManualSyncUpdate(object pdispManualSync) => Get<_ISampleStatusSvrEvents_ManualSyncUpdateEventHandler>(7)?.Invoke(pdispManualSync);
-        void _ISampleStatusSvrEvents.MoveBatchUpdate(object pdispMoveBatch) => Get<_ISampleStatusSvrEvents_MoveBatchUpdateEventHandler>(8)?.Invoke(pdispMoveBatch);
-        void _ISampleStatusSvrEvents.QServerStateUpdate(object pdispQServerState) => Get<_ISampleStatusSvrEvents_QServerStateUpdateEventHandler>(9)?.Invoke(pdispQServerState);
-        void _ISampleStatusSvrEvents.QueueSnapshotUpdate(object pdispQueueSnapshot) => Get<_ISampleStatusSvrEvents_QueueSnapshotUpdateEventHandler>(10)?.Invoke(pdispQueueSnapshot);
-        void _ISampleStatusSvrEvents.SampleStartTimeUpdate(object pdispSampleStartTime) => Get<_ISampleStatusSvrEvents_SampleStartTimeUpdateEventHandler>(11)?.Invoke(pdispSampleStartTime);
-        void _ISampleStatusSvrEvents.StartTimeCountUpdate(object pdispStartTimeCount) => Get<_ISampleStatusSvrEvents_StartTimeCountUpdateEventHandler>(12)?.Invoke(pdispStartTimeCount);
-        void _ISampleStatusSvrEvents.MSAcquisitionStatusUpdate(object pdispMSAcquisitionStatus) => Get<_ISampleStatusSvrEvents_MSAcquisitionStatusUpdateEventHandler>(13)?.Invoke(pdispMSAcquisitionStatus);
+        void _ISampleStatusSvrEvents.BatchStartTimeUpdate(object pdisp) => Get<_ISampleStatusSvrEvents_BatchStartTimeUpdateEventHandler>(1)?.Invoke(pdisp);
+        void _ISampleStatusSvrEvents.SampleDurationUpdate(object pdisp) => Get<_ISampleStatusSvrEvents_SampleDurationUpdateEventHandler>(2)?.Invoke(pdisp);
+        void _ISampleStatusSvrEvents.ChangeStatusUpdate(object pdisp) => Get<_ISampleStatusSvrEvents_ChangeStatusUpdateEventHandler>(3)?.Invoke(pdisp);
+        void _ISampleStatusSvrEvents.DeleteBatchUpdate(object pdisp) => Get<_ISampleStatusSvrEvents_DeleteBatchUpdateEventHandler>(4)?.Invoke(pdisp);
+        void _ISampleStatusSvrEvents.DeleteSampleUpdate(object pdisp) => Get<_ISampleStatusSvrEvents_DeleteSampleUpdateEventHandler>(5)?.Invoke(pdisp);
+        void _ISampleStatusSvrEvents.InsertBatchUpdate(object pdisp) => Get<_ISampleStatusSvrEvents_InsertBatchUpdateEventHandler>(6)?.Invoke(pdisp);
+        void _ISampleStatusSvrEvents.ManualSyncUpdate(object pdisp) => Get<_ISampleStatusSvrEvents_ManualSyncUpdateEventHandler>(7)?.Invoke(pdisp);
+        void _ISampleStatusSvrEvents.MoveBatchUpdate(object pdisp) => Get<_ISampleStatusSvrEvents_MoveBatchUpdateEventHandler>(8)?.Invoke(pdisp);
+        void _ISampleStatusSvrEvents.QServerStateUpdate(object pdisp) => Get<_ISampleStatusSvrEvents_QServerStateUpdateEventHandler>(9)?.Invoke(pdisp);
+        void _ISampleStatusSvrEvents.QueueSnapshotUpdate(object pdisp) => Get<_ISampleStatusSvrEvents_QueueSnapshotUpdateEventHandler>(10)?.Invoke(pdisp);
+        void _ISampleStatusSvrEvents.SampleStartTimeUpdate(object pdisp) => Get<_ISampleStatusSvrEvents_SampleStartTimeUpdateEventHandler>(11)?.Invoke(pdisp);
+        void _ISampleStatusSvrEvents.StartTimeCountUpdate(object pdisp) => Get<_ISampleStatusSvrEvents_StartTimeCountUpdateEventHandler>(12)?.Invoke(pdisp);
+        void _ISampleStatusSvrEvents.MSAcquisitionStatusUpdate(object pdisp) => Get<_ISampleStatusSvrEvents_MSAcquisitionStatusUpdateEventHandler>(13)?.Invoke(pdisp);
     }
 
     [ComVisible(false)]

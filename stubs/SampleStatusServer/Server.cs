@@ -34,11 +34,11 @@ namespace SampleStatusServer
         }
     }
 
+    // Only CreateInstance is called: LockServer, the next slot, is left out.
     [ComImport, Guid("00000001-0000-0000-C000-000000000046"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     internal interface IClassFactory
     {
         void CreateInstance([MarshalAs(UnmanagedType.IUnknown)] object outer, ref Guid iid, out IntPtr instance);
-        void LockServer(bool locked);
     }
 
     internal sealed class ClassFactory : IClassFactory
@@ -56,8 +56,6 @@ namespace SampleStatusServer
             Marshal.ThrowExceptionForHR(Marshal.QueryInterface(unknown, ref iid, out instance));
             Marshal.Release(unknown);
         }
-
-        public void LockServer(bool locked) => throw new NotImplementedException();
     }
 
     public class Sample : SampleInfo
