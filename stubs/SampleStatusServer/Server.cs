@@ -53,8 +53,9 @@ namespace SampleStatusServer
         public void CreateInstance(object outer, ref Guid iid, out IntPtr instance)
         {
             IntPtr unknown = Marshal.GetIUnknownForObject(create());
-            Marshal.ThrowExceptionForHR(Marshal.QueryInterface(unknown, ref iid, out instance));
+            int result = Marshal.QueryInterface(unknown, ref iid, out instance);
             Marshal.Release(unknown);
+            Marshal.ThrowExceptionForHR(result);
         }
     }
 
