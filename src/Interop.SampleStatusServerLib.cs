@@ -34,7 +34,7 @@ namespace SampleStatusServerLib
     /// Coclass wrapper: creating it activates the COM object by this GUID, and every member is
     /// implemented by the runtime through InternalCall, so the method bodies must stay extern.
     /// </summary>
-    [ComImport, TypeLibType((short) 2), ClassInterface(ClassInterfaceType.None), Guid("06E044F3-2A96-11D5-8AB6-00C04F1961F5")]
+    [ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None), Guid("06E044F3-2A96-11D5-8AB6-00C04F1961F5")]
     public class BatchInfoClass : IBatchInfo, BatchInfo, IEnumerable
     {
         /// <summary>
@@ -53,10 +53,10 @@ namespace SampleStatusServerLib
     }
 
     /// <summary>
-    /// TypeLibType 0x1040 marks a dual, dispatchable interface, so calls may go either through the
+    /// FDual and FDispatchable mark a dual, dispatchable interface, so calls may go either through the
     /// vtable or by DispId.
     /// </summary>
-    [ComImport, Guid("06E044F2-2A96-11D5-8AB6-00C04F1961F5"), TypeLibType((short) 0x1040)]
+    [ComImport, Guid("06E044F2-2A96-11D5-8AB6-00C04F1961F5"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public interface IBatchInfo : IEnumerable
     {
         /// <summary>
@@ -74,7 +74,7 @@ namespace SampleStatusServerLib
     /// Method order here defines the vtable layout; reordering members breaks calls made through
     /// the vtable.
     /// </summary>
-    [ComImport, Guid("06E04504-2A96-11D5-8AB6-00C04F1961F5"), TypeLibType((short) 0x1040)]
+    [ComImport, Guid("06E04504-2A96-11D5-8AB6-00C04F1961F5"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public interface IQueueSnapshot : IEnumerable
     {
         /// <summary>
@@ -92,7 +92,7 @@ namespace SampleStatusServerLib
     /// Methods that act on the local queue server only; ISampleStatusSvr2 covers a server passed in
     /// explicitly.
     /// </summary>
-    [Guid("1A8F317D-291E-11D5-8AB4-00C04F1961F5"), ComImport, TypeLibType((short) 0x1040)]
+    [Guid("1A8F317D-291E-11D5-8AB4-00C04F1961F5"), ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public interface ISampleStatusSvr
     {
         [DispId(1), MethodImpl(MethodImplOptions.InternalCall)]
@@ -108,7 +108,7 @@ namespace SampleStatusServerLib
         object GetLocalQServer();
     }
 
-    [TypeLibType((short) 0x1040), Guid("A1FF8E27-52AE-46A6-9550-7841A776B7F6"), ComImport]
+    [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("A1FF8E27-52AE-46A6-9550-7841A776B7F6"), ComImport]
     public interface ISampleStatusSvr2
     {
         /// <summary>
@@ -207,7 +207,7 @@ namespace SampleStatusServerLib
     {
     }
 
-    [ComImport, ClassInterface(ClassInterfaceType.None), Guid("06E04505-2A96-11D5-8AB6-00C04F1961F5"), TypeLibType((short) 2)]
+    [ComImport, ClassInterface(ClassInterfaceType.None), Guid("06E04505-2A96-11D5-8AB6-00C04F1961F5"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
     public class QueueSnapshotClass : IQueueSnapshot, QueueSnapshot, IEnumerable
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(3)]
@@ -241,7 +241,7 @@ namespace SampleStatusServerLib
     /// Only passed to AddSampleInfo, so no member is declared; this interface id is not the type
     /// library's own but one taken beside IBatchInfo's.
     /// </summary>
-    [ComImport, Guid("06E044F0-2A96-11D5-8AB6-00C04F1961F5"), TypeLibType((short) 0x1040)]
+    [ComImport, Guid("06E044F0-2A96-11D5-8AB6-00C04F1961F5"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public interface SampleInfo
     {
     }
@@ -256,7 +256,7 @@ namespace SampleStatusServerLib
     /// list format ComSourceInterfaces expects; the delegate types below are what the generated
     /// event members use to sink the dispatch events.
     /// </summary>
-    [ClassInterface(ClassInterfaceType.None), Guid("1A8F317E-291E-11D5-8AB4-00C04F1961F5"), TypeLibType((short) 2), ComSourceInterfaces("SampleStatusServerLib._ISampleStatusSvrEvents\0\0"), ComImport]
+    [ClassInterface(ClassInterfaceType.None), Guid("1A8F317E-291E-11D5-8AB4-00C04F1961F5"), TypeLibType(TypeLibTypeFlags.FCanCreate), ComSourceInterfaces("SampleStatusServerLib._ISampleStatusSvrEvents\0\0"), ComImport]
     public class SampleStatusSvrClass : ISampleStatusSvr, _ISampleStatusSvrEvents_Event, SampleStatusSvr, ISampleStatusSvr2
     {
         [DispId(1), MethodImpl(MethodImplOptions.InternalCall)]
@@ -310,7 +310,7 @@ namespace SampleStatusServerLib
     /// Pure IDispatch event interface: events arrive through Invoke by DispId, so these IDs, not
     /// the method order, must match the server.
     /// </summary>
-    [ComImport, Guid("1A8F317F-291E-11D5-8AB4-00C04F1961F5"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType((short) 0x1000)]
+    [ComImport, Guid("1A8F317F-291E-11D5-8AB4-00C04F1961F5"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface _ISampleStatusSvrEvents
     {
         /// <summary>
