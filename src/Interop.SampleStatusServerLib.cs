@@ -126,8 +126,8 @@ namespace SampleStatusServerLib
     }
 
     /// <summary>
-    /// COMMANDID_UNDEFINED is -1 and COMMANDIDS_MAX (0x11 = 17) is one past the highest command,
-    /// SAMPLE_START_TIME_CMD at 0x10 = 16.
+    /// COMMANDID_UNDEFINED is -1 and COMMANDIDS_MAX (17) is one past the highest command,
+    /// SAMPLE_START_TIME_CMD at 16.
     /// </summary>
     [Guid("6C748C80-29D7-11D5-8AB5-00C04F1961F5")]
     public enum QSERVER_COMMANDS
@@ -135,7 +135,7 @@ namespace SampleStatusServerLib
         CHANGE_S_DURATION_CMD = 9,
         CHANGE_STATUS_CMD = 5,
         COMMANDID_UNDEFINED = -1,
-        COMMANDIDS_MAX = 0x11,
+        COMMANDIDS_MAX = 17,
         DELETE_BATCH_CMD = 3,
         DELETE_SAMPLE_CMD = 4,
         ENG_MS_ACQ_STATUS_CMD = 12,
@@ -147,7 +147,7 @@ namespace SampleStatusServerLib
         MOVE_BATCH_CMD = 15,
         QSERVER_MODE_STATUS_CMD = 13,
         QUEUE_SNAPSHOT_CMD = 6,
-        SAMPLE_START_TIME_CMD = 0x10,
+        SAMPLE_START_TIME_CMD = 16,
         START_SAMPLE_COUNT_CMD = 14,
         BATCH_START_TIME_CMD = 8
     }
