@@ -17,7 +17,7 @@ namespace SampleStatusServer
         public static readonly QueueServer LocalQServer = new QueueServer();
 
         [DllImport("ole32.dll")]
-        private static extern int CoRegisterClassObject([MarshalAs(UnmanagedType.LPStruct)] Guid clsid, [MarshalAs(UnmanagedType.IUnknown)] object factory, int context, int flags, out int cookie);
+        private static extern int CoRegisterClassObject([MarshalAs(UnmanagedType.LPStruct)] Guid clsid, [MarshalAs(UnmanagedType.IUnknown)] object factory, RegistrationClassContext context, RegistrationConnectionType flags, out int cookie);
 
         public static void Start()
         {
@@ -30,7 +30,7 @@ namespace SampleStatusServer
 
         private static void Register(Type coclass, Func<object> create)
         {
-            Marshal.ThrowExceptionForHR(CoRegisterClassObject(coclass.GUID, new ClassFactory(create), 4, 1, out int cookie));
+            Marshal.ThrowExceptionForHR(CoRegisterClassObject(coclass.GUID, new ClassFactory(create), RegistrationClassContext.LocalServer, RegistrationConnectionType.MultipleUse, out int cookie));
         }
     }
 
